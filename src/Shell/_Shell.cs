@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.CustomMarshalers;
 
 namespace Shell
 {
@@ -149,6 +151,69 @@ namespace Shell
         /// </summary>
         [DispId(0x60020003)]
         void DoIt();
+    }
+
+    /// <summary>
+    /// The shell automation object as callers hold it; new Shell() creates a ShellClass.
+    /// </summary>
+    [Guid("D8F015C0-C278-11CE-A49E-444553540000")]
+    [CoClass(typeof(ShellClass))]
+    [ComImport]
+    public interface Shell : IShellDispatch
+    {
+    }
+
+    /// <summary>
+    /// A folder of the shell namespace. Title (DispId 0) is its display name.
+    /// </summary>
+    [Guid("BBCBDE60-C3FF-11CE-8350-444553540000")]
+    [TypeLibType((short)0x1040)]
+    [ComImport]
+    public interface Folder
+    {
+        [DispId(0)]
+        string Title { [return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(0x60020001)]
+        object Application { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        [DispId(0x60020002)]
+        object Parent { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        [DispId(0x60020003)]
+        Folder ParentFolder { [return: MarshalAs(UnmanagedType.Interface)] get; }
+        [return: MarshalAs(UnmanagedType.Interface)]
+        [DispId(0x60020004)]
+        FolderItems Items();
+    }
+
+    /// <summary>
+    /// The items of a folder, enumerated through _NewEnum.
+    /// </summary>
+    [Guid("744129E0-CBE5-11CE-8350-444553540000")]
+    [TypeLibType((short)0x1040)]
+    [ComImport]
+    public interface FolderItems : IEnumerable
+    {
+        [DispId(0x60020000)]
+        int Count { get; }
+        [DispId(0x60020001)]
+        object Application { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        [DispId(0x60020002)]
+        object Parent { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        [return: MarshalAs(UnmanagedType.Interface)]
+        [DispId(0x60020003)]
+        FolderItem Item([Optional, In, MarshalAs(UnmanagedType.Struct)] object index);
+        [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(EnumeratorToEnumVariantMarshaler))]
+        [DispId(-4)]
+        new IEnumerator GetEnumerator();
+    }
+
+    /// <summary>
+    /// The verbs of a folder item.
+    /// </summary>
+    [Guid("1F8352C0-50B0-11CF-960C-0080C7F4EE85")]
+    [TypeLibType((short)0x1040)]
+    [ComImport]
+    public interface FolderItemVerbs
+    {
     }
 
     /// <summary>
