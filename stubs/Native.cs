@@ -1,6 +1,6 @@
 // Stand-in for the Windows shell's native entry points, CoCreateInstance (ole32.dll), SHGetFileInfo
-// and ExtractIconEx (shell32.dll): shell.c exports them and calls these methods. Under Mono an icon
-// handle is a libgdiplus image handle, made by Bitmap.GetHicon.
+// and ExtractIconEx (shell32.dll) and DestroyIcon (user32.dll): shell.c exports them and calls these
+// methods. Under Mono an icon handle is a libgdiplus image handle, made by Bitmap.GetHicon.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -71,6 +71,17 @@ namespace ShellStub
 			{
 				return 0;
 			}
+		}
+
+		[DllImport("gdiplus")]
+		static extern int GdipDisposeImage(IntPtr image);
+
+		/// <summary>
+		/// Frees an icon handle made by SHGetFileInfo or ExtractIconEx; false for one that isn't.
+		/// </summary>
+		static bool DestroyIcon(IntPtr icon)
+		{
+			return GdipDisposeImage(icon) == 0;
 		}
 	}
 

@@ -1,7 +1,7 @@
-/* Stand-in for the Windows shell's ole32.dll and shell32.dll, which Linux doesn't have: built as
- * libole32.so and libshell32.so, it exports CoCreateInstance, SHGetFileInfo and ExtractIconEx
- * and hands each call to the class ShellStub.Native of ShellStub.dll, found beside this library,
- * through Mono's embedding API (the mono executable exports it). */
+/* Stand-in for the Windows shell's ole32.dll, shell32.dll and user32.dll, which Linux doesn't have:
+ * built as libole32.so, libshell32.so and libuser32.so, it exports CoCreateInstance, SHGetFileInfo,
+ * ExtractIconEx and DestroyIcon and hands each call to the class ShellStub.Native of ShellStub.dll,
+ * found beside this library, through Mono's embedding API (the mono executable exports it). */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdint.h>
@@ -43,8 +43,8 @@ typedef struct {
 	intptr_t hIcon;
 	int32_t iIcon;
 	uint32_t dwAttributes;
-	char *szDisplayName;
-	char *szTypeName;
+	char szDisplayName[260];
+	char szTypeName[80];
 } SHFILEINFO;
 
 intptr_t SHGetFileInfo(const char *path, uint32_t attributes, SHFILEINFO *info, uint32_t size, uint32_t flags)
@@ -59,4 +59,10 @@ uint32_t ExtractIconEx(const char *file, int32_t index, void **large, void **sma
 {
 	void *args[] = { mono_string_new(mono_domain_get(), file), &index, &large, &small };
 	return *(uint32_t *)call("ExtractIconEx", 4, args);
+}
+
+int32_t DestroyIcon(void *icon)
+{
+	void *args[] = { &icon };
+	return *(uint8_t *)call("DestroyIcon", 1, args);
 }

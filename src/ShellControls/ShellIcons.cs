@@ -14,9 +14,9 @@ namespace ShellControls
 			public IntPtr hIcon;
 			public int iIcon;
 			public uint dwAttributes;
-			[MarshalAs(UnmanagedType.LPStr)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
 			public string szDisplayName;
-			[MarshalAs(UnmanagedType.LPStr)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
 			public string szTypeName;
 			public SHFILEINFO(bool b)
 			{
@@ -65,6 +65,9 @@ namespace ShellControls
 			IntPtr[] phiconSmall, 
 			uint nIcons 
 			);
+		
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 		#endregion UnManaged Code
 		
 		public static System.Drawing.Icon GetSmallIcon(string strPath, bool selected) 
@@ -79,9 +82,10 @@ namespace ShellControls
 				(uint)flags , 
 				(selected) ? (SHGFI.SHGFI_ICON | SHGFI.SHGFI_SMALLICON | SHGFI.SHGFI_OPENICON) : (SHGFI.SHGFI_ICON | SHGFI.SHGFI_SMALLICON)        
 				);
-			// The returned Icon wraps the shell's handle without owning it, so the handle is not
-			// destroyed when the Icon is disposed.
-			return Icon.FromHandle(shinfo.hIcon);
+			// The returned Icon is a copy that owns its handle; the shell's handle is destroyed here.
+			Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+			DestroyIcon(shinfo.hIcon);
+			return icon;
 		}
 		
 		public static System.Drawing.Icon GetLargeIcon(string strPath, bool selected) 
@@ -95,7 +99,9 @@ namespace ShellControls
 				(uint)flags , 
 				(selected) ? (SHGFI.SHGFI_ICON | SHGFI.SHGFI_OPENICON) : SHGFI.SHGFI_ICON        
 				);
-			return Icon.FromHandle(shinfo.hIcon);
+			Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+			DestroyIcon(shinfo.hIcon);
+			return icon;
 		}
 
 		public static System.Drawing.Icon GetDesktopIcon()
@@ -103,9 +109,12 @@ namespace ShellControls
 			IntPtr[] Large = new IntPtr[1];
 			IntPtr[] Small = new IntPtr[1];    
 			// Index 34 is passed as the icon index inside the system shell32.dll; only the small
-			// handle is used.
+			// handle is used, copied before both are destroyed.
 			ExtractIconEx(System.Environment.SystemDirectory + "\\shell32.dll",34, Large, Small, 1);
-			return Icon.FromHandle(Small[0]);
+			DestroyIcon(Large[0]);
+			Icon icon = (Icon)Icon.FromHandle(Small[0]).Clone();
+			DestroyIcon(Small[0]);
+			return icon;
 		}
 				
 		public static ImageList GetFileIcons(string pFileName, bool pSmallIcons)
@@ -142,6 +151,9 @@ namespace ShellControls
 					{
 						images.Images.Add(Icon.FromHandle(hLarge[0]));
 					}
+					// The image list keeps its own copy, so both extracted handles are destroyed.
+					DestroyIcon(hLarge[0]);
+					DestroyIcon(hSmall[0]);
 				}
 			}
 			return images;
