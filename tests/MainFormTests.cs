@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ShellControls;
 using Xunit;
@@ -40,6 +43,40 @@ namespace NIconView.Tests
 
 				files.SelectedItem = "alpha.txt";
 				Assert.Empty(icons.Items);
+			}
+		}
+
+		[DllImport("libc")]
+		static extern int chmod(string path, int mode);
+
+		[DllImport("libc")]
+		static extern int setfsuid(int uid);
+
+		[Fact]
+		public void AFolderThatCannotBeListedLeavesTheWindowUsable()
+		{
+			using(TestFolder folder = new TestFolder())
+			using(MainForm form = new MainForm())
+			{
+				form.Show();
+				FolderTreeView tree = Find<FolderTreeView>(form, "ftvFolders");
+				Assert.True(tree.DrillToFolder(folder.Path));
+				TreeNode folderNode = tree.SelectedNode;
+				folderNode.Expand();
+				string zeta = Path.Combine(folder.Path, "zeta");
+				chmod(zeta, 0);
+				// A user without access rights: as root, this thread checks files as "nobody".
+				setfsuid(65534);
+				try
+				{
+					Assert.Throws<UnauthorizedAccessException>(() => tree.SelectedNode = folderNode.Nodes[0]);
+				}
+				finally
+				{
+					setfsuid(0);
+					chmod(zeta, 0x1ED);
+				}
+				Assert.NotEqual(Cursors.WaitCursor, Cursor.Current);
 			}
 		}
 	}

@@ -25,15 +25,20 @@ namespace NIconView
 			
 			lbFiles.BeginUpdate();
 			
-			string[] files = System.IO.Directory.GetFiles(path);
-			foreach(string f in files)
+			try
 			{
-				lbFiles.Items.Add(System.IO.Path.GetFileName(f));
+				string[] files = System.IO.Directory.GetFiles(path);
+				foreach(string f in files)
+				{
+					lbFiles.Items.Add(System.IO.Path.GetFileName(f));
+				}
 			}
-			
-			lbFiles.EndUpdate();
-			
-			Cursor.Current = oldCur;
+			finally
+			{
+				lbFiles.EndUpdate();
+				
+				Cursor.Current = oldCur;
+			}
 		}
 		
 		void LoadIcons(string file)
@@ -87,8 +92,14 @@ namespace NIconView
 		void FtvFoldersSelectedFolderChanged(object sender, SelectedFolderChangedEventArgs e)
 		{
 			refreshMode = true;
-			LoadFiles(e.Path);
-			refreshMode = false;
+			try
+			{
+				LoadFiles(e.Path);
+			}
+			finally
+			{
+				refreshMode = false;
+			}
 		}
 		
 		void LbFilesSelectedIndexChanged(object sender, EventArgs e)
