@@ -78,13 +78,12 @@ namespace ShellControls
 			{
 				try
 				{
-					// The index is taken before the icons are added, so if either icon call
-					// throws, imageCount still advances and later indices drift out of step with
-					// the lists.
-					imageCount++;
-					listItem.ImageIndex = imageCount;
+					// The index is taken after the icons are added, so an icon call that throws
+					// leaves imageCount in step with the lists.
 					this.sImageList.Images.Add(ShellIcons.GetSmallIcon(item.Path, false));
 					this.lImageList.Images.Add(ShellIcons.GetLargeIcon(item.Path, false));
+					imageCount++;
+					listItem.ImageIndex = imageCount;
 				}
 				catch
 				{
