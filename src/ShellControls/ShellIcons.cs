@@ -70,6 +70,16 @@ namespace ShellControls
 		private static extern bool DestroyIcon(IntPtr hIcon);
 		#endregion UnManaged Code
 		
+		/// <summary>
+		/// A copy of the icon that owns its own handle; the given handle is destroyed.
+		/// </summary>
+		private static System.Drawing.Icon TakeIcon(IntPtr hIcon)
+		{
+			Icon icon = (Icon)Icon.FromHandle(hIcon).Clone();
+			DestroyIcon(hIcon);
+			return icon;
+		}
+		
 		public static System.Drawing.Icon GetSmallIcon(string strPath, bool selected) 
 		{        
 			// Get the small icon
@@ -82,10 +92,7 @@ namespace ShellControls
 				(uint)flags , 
 				(selected) ? (SHGFI.SHGFI_ICON | SHGFI.SHGFI_SMALLICON | SHGFI.SHGFI_OPENICON) : (SHGFI.SHGFI_ICON | SHGFI.SHGFI_SMALLICON)        
 				);
-			// The returned Icon is a copy that owns its handle; the shell's handle is destroyed here.
-			Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
-			DestroyIcon(shinfo.hIcon);
-			return icon;
+			return TakeIcon(shinfo.hIcon);
 		}
 		
 		public static System.Drawing.Icon GetLargeIcon(string strPath, bool selected) 
@@ -99,9 +106,7 @@ namespace ShellControls
 				(uint)flags , 
 				(selected) ? (SHGFI.SHGFI_ICON | SHGFI.SHGFI_OPENICON) : SHGFI.SHGFI_ICON        
 				);
-			Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
-			DestroyIcon(shinfo.hIcon);
-			return icon;
+			return TakeIcon(shinfo.hIcon);
 		}
 
 		public static System.Drawing.Icon GetDesktopIcon()
@@ -112,9 +117,7 @@ namespace ShellControls
 			// handle is used, copied before both are destroyed.
 			ExtractIconEx(System.Environment.SystemDirectory + "\\shell32.dll",34, Large, Small, 1);
 			DestroyIcon(Large[0]);
-			Icon icon = (Icon)Icon.FromHandle(Small[0]).Clone();
-			DestroyIcon(Small[0]);
-			return icon;
+			return TakeIcon(Small[0]);
 		}
 				
 		public static ImageList GetFileIcons(string pFileName, bool pSmallIcons)
