@@ -54,7 +54,7 @@ namespace ShellControls
             StartMenu_All = 0x0016,
             MyVideos_All = 0x0037,
             Desktop = 0x0000,
-            DekstopDir = 0x0010,
+            DesktopDir = 0x0010,
             MyComputer = 0x0011,
             MyFavorites = 0x0006,
             ApplicationData = 0x001c,
@@ -160,13 +160,13 @@ namespace ShellControls
 		private void AddRootNode(ShellFolder shellFolder, bool getIcons)
 		{
 			Shell.Shell shell = new ShellClass();
-			Folder depFolder = shell.NameSpace(shellFolder);
-			FolderItems dirs = depFolder.Items();
+			Folder rootFolder = shell.NameSpace(shellFolder);
+			FolderItems dirs = rootFolder.Items();
 			this.Nodes.Clear();
 			// The root uses image 0 for both states; its Tag is the desktop item found in the
 			// desktop directory's parent, matched by display name, and stays null if none matches.
 			TreeNode rootNode = new TreeNode("Desktop", 0, 0);
-			Folder desktopFolder = shell.NameSpace(ShellFolder.DekstopDir);
+			Folder desktopFolder = shell.NameSpace(ShellFolder.DesktopDir);
 			FolderItems parentFolderItems = desktopFolder.ParentFolder.Items();
 			foreach(FolderItem item in parentFolderItems)
 			{
