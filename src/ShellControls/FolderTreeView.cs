@@ -101,9 +101,8 @@ namespace ShellControls
 			catch
 			{
 				Bitmap newImage = new Bitmap(16,16);
-				Image srcImage = (Image)newImage;
 				// A clone is added so the temporary bitmap can be disposed right after.
-				folderTreeViewImageList.Images.Add((Image)srcImage.Clone());
+				folderTreeViewImageList.Images.Add((Image)newImage.Clone());
 				newImage.Dispose();
 			}
 			
@@ -115,7 +114,6 @@ namespace ShellControls
 		
 		public void PopulateTree()
 		{
-			int cnt = folderTreeViewImageList.Images.Count;
 			oldSelected = null;
 			Nodes.Clear();
 			// Nodes[0] is the Desktop root, so the Nodes.Count > 1 branch below only runs if more
