@@ -84,12 +84,11 @@ namespace ShellControls
 		{        
 			// Get the small icon
 			SHFILEINFO shinfo = new SHFILEINFO(true);
-			// The struct size is passed as cbFileInfo; the variable holds a size, not flags.
-			int flags = Marshal.SizeOf(shinfo);
+			int size = Marshal.SizeOf(shinfo);
 			SHGetFileInfo(strPath , 
 				0x100 , 
 				out shinfo  , 
-				(uint)flags , 
+				(uint)size , 
 				(selected) ? (SHGFI.SHGFI_ICON | SHGFI.SHGFI_SMALLICON | SHGFI.SHGFI_OPENICON) : (SHGFI.SHGFI_ICON | SHGFI.SHGFI_SMALLICON)        
 				);
 			return TakeIcon(shinfo.hIcon);
@@ -99,11 +98,11 @@ namespace ShellControls
 		{        
 			// Get the large icon
 			SHFILEINFO shinfo = new SHFILEINFO(true);
-			int flags = Marshal.SizeOf(shinfo);
+			int size = Marshal.SizeOf(shinfo);
 			SHGetFileInfo(strPath , 
 				0x100 , 
 				out shinfo  , 
-				(uint)flags , 
+				(uint)size , 
 				(selected) ? (SHGFI.SHGFI_ICON | SHGFI.SHGFI_OPENICON) : SHGFI.SHGFI_ICON        
 				);
 			return TakeIcon(shinfo.hIcon);
@@ -136,13 +135,13 @@ namespace ShellControls
 			
 			// Index -1 with null arrays asks ExtractIconEx for the icon count instead of
 			// extracting; a non-icon file gives 0 and an empty list.
-			uint nIconsA = ShellIcons.ExtractIconEx(pFileName, -1, null, null, 1);
+			uint iconCount = ShellIcons.ExtractIconEx(pFileName, -1, null, null, 1);
 			IntPtr[] hLarge = new IntPtr[1] { IntPtr.Zero };
 			IntPtr[] hSmall = new IntPtr[1] { IntPtr.Zero };
 			
 			// One icon per call reuses the same one-element arrays; a call returning 0 skips that
 			// index, so list positions can differ from icon indices in the file.
-			for (int i = 0; i < nIconsA; i++)
+			for (int i = 0; i < iconCount; i++)
 			{
 				if (ShellIcons.ExtractIconEx(pFileName, i, hLarge, hSmall, 1) > 0)
 				{
